@@ -1,0 +1,5 @@
+public enum ParticleEvent {
+	None,
+	Attack,
+	UI,
+}
