@@ -76,6 +76,14 @@ public class PanelPauseUIControllerScript : MonoBehaviour
 		}
 	}
 
+	//Invoked 1 s after the dialog box is shown: while it is still on, game time stops
+	private void ResetTimescaleForPanelDialogBoxInLevels()
+	{
+		if(dialogBoxIsOn){
+			Time.timeScale = 0;
+		}
+	}
+
 	public void HideUIPanelGoBack(GameObject panel)
 	{
 		GameObject.Find("_SoundManager").GetComponent<SoundEffectManagerScript>().PlayButtonClickEffect();

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelsUIManagerScript : MonoBehaviour
+{
+	public GameObject PanelBloodForEnemy;
+
+	public void ShowBloodPanelForEnemy()
+	{
+		PanelBloodForEnemy.SetActive(true);
+	}
+}
