@@ -96,9 +96,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 
@@ -303,12 +301,11 @@ namespace UnityEngine
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
-	public enum ForceMode2D { Force, Impulse }
+	public enum ForceMode2D { Impulse = 1 }
 
 	public class Rigidbody2D : Component
 	{
 		private Vector2 v;
-		public float mass = 1f;
 
 		public Vector2 velocity
 		{
@@ -316,12 +313,8 @@ namespace UnityEngine
 			set { v = value; Engine.Print(name + " velocity " + value); }
 		}
 
-		// A force acts over one physics step, an impulse at once
-		public void AddForce(Vector2 force, ForceMode2D mode)
-		{
-			float scale = (mode == ForceMode2D.Impulse ? 1f : Engine.frameTime) / mass;
-			velocity = velocity + new Vector2(force.x * scale, force.y * scale);
-		}
+		// An impulse on a body of mass 1
+		public void AddForce(Vector2 force, ForceMode2D mode) => velocity = velocity + force;
 	}
 
 	public class Collider2D : Component { }
@@ -345,7 +338,7 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 
 	// No device: it says what plays
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public AudioClip clip;
 		public bool loop;
