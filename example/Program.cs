@@ -74,7 +74,8 @@ public static class Program
 		//The player throws a tanto, an enemy a shuriken
 		GameObject thrower = prefab == "Shuriken" ? GameObject.FindGameObjectsWithTag("Enemy").FirstOrDefault() : null;
 		Vector3 at = (thrower ?? Find("Player")).transform.position;
-		GameObject weapon = Body(prefab, "Untagged", at.x + 1, at.y + 1);
+		float ahead = thrower == null && !Find("Player").GetComponent<PlayerControllerScript>().GetFacingRight() ? -1 : 1;
+		GameObject weapon = Body(prefab, "Untagged", at.x + ahead, at.y + 1);
 		if (prefab == "Tanto") weapon.AddComponent<WeaponTantoScript>();
 		else weapon.AddComponent<WeaponShurikenScript>();
 	}

@@ -136,7 +136,7 @@ public class MenuUIManager : MonoBehaviour
 
 	}
 
-	private void FixedUpdate()
+	private void Update()
 	{
 		OnBackButtonPressed();
 	}
@@ -215,7 +215,7 @@ public class MenuUIManager : MonoBehaviour
 				GameObject.Find("_UIMenuCanvas/PanelShopDojo/ButtonRemoveAds").GetComponent<Button>().interactable = false;
 			}
 			//Hide the Restore Purchases button
-			GameObject.Find("_UIMenuCanvas/PanelShopDojo/ButtonRestorePurchases").gameObject.SetActive(false);
+			PanelShopDojo.transform.Find("ButtonRestorePurchases").gameObject.SetActive(false);
 		}
 		if(PanelName.Equals("PanelFreebies")){
 			PanelFreebies.SetActive(true);

@@ -58,6 +58,7 @@ public class PanelPauseUIControllerScript : MonoBehaviour
 					//No dialog box or pause panel is on
 					HideUIPanelGoBack(PanelDialogBoxInLevels);
 					dialogBoxIsOn = false;
+					Time.timeScale = 1;
 					StateManager.gameState = GameState.PLAYING;
 				}
 			}
@@ -106,6 +107,7 @@ public class PanelPauseUIControllerScript : MonoBehaviour
 	}
 
 	public void ExitGameSayYesInLevels(){
+		Time.timeScale = 1;
 		Application.LoadLevel("MainScreen");
 	}
 	public void ExitGameSayNoInLevels(){
@@ -132,6 +134,7 @@ public class PanelPauseUIControllerScript : MonoBehaviour
 			//No dialog box or pause panel is on
 			dialogBoxIsOn = false;
 			HideUIPanelGoBack(PanelDialogBoxInLevels);
+			Time.timeScale = 1;
 			StateManager.gameState = GameState.PLAYING;
 		}
 	}

@@ -82,6 +82,7 @@ public class WeaponShurikenScript : MonoBehaviour
 		
 		if (other.gameObject.tag == "Enemy") {
 			if (GetReflectedWeapon()) {
+			    Destroy (gameObject);
 			    _LevelsUIManager.GetComponent<LevelsUIManagerScript> ().ShowBloodPanelForEnemy ();
 			    GameObject.Find ("_SoundManager").GetComponent<SoundEffectManagerScript> ().PlayBloodSplashEffect ();
 			    _StatsManager.GetComponent<StatsManagerScript> ().UpdatePlayerCoins (1);

@@ -22,7 +22,7 @@ public class WeaponTantoScript : MonoBehaviour
 				} else if (player.GetComponent<PlayerControllerScript> ().GetFacingRight ()) {
 						GetComponent<Rigidbody2D> ().velocity = (new Vector3 (player.transform.position.x + 5.0f, Random.Range (player.transform.position.y - 2.0f, player.transform.position.y + 5.5f), player.transform.position.z) - transform.position) * 1.99f;
 				} else {
-						GetComponent<Rigidbody2D> ().velocity = (transform.position - new Vector3 (player.transform.position.x + 5.0f, Random.Range (player.transform.position.y - 2.0f, player.transform.position.y + 5.5f), player.transform.position.z)) * 1.99f;
+						GetComponent<Rigidbody2D> ().velocity = (new Vector3 (player.transform.position.x - 5.0f, Random.Range (player.transform.position.y - 2.0f, player.transform.position.y + 5.5f), player.transform.position.z) - transform.position) * 1.99f;
 				}
 				_LevelsUIManager = GameObject.Find ("_LevelsUIManager");
 				_StatsManager = GameObject.Find ("_StatsManager");
@@ -88,6 +88,7 @@ public class WeaponTantoScript : MonoBehaviour
 				}
 		
 				if (other.gameObject.tag == "Enemy") {
+						Destroy (gameObject);
 						_LevelsUIManager.GetComponent<LevelsUIManagerScript> ().ShowBloodPanelForEnemy ();
 						GameObject.Find ("_SoundManager").GetComponent<SoundEffectManagerScript> ().PlayBloodSplashEffect ();
 						_StatsManager.GetComponent<StatsManagerScript> ().UpdatePlayerCoins (1);

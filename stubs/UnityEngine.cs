@@ -54,7 +54,7 @@ namespace UnityEngine
 		}
 
 		// Calls the method of that name, public or private, on every behaviour of the object, as Unity does.
-		// A GameObject handed to a method that takes a component passes its component of that type.
+		// A GameObject handed to a method that takes a component passes its component of that type, and to one that takes text, its name.
 		public void SendMessage(string methodName, object value = null)
 		{
 			bool received = false;
@@ -67,6 +67,8 @@ namespace UnityEngine
 				object arg = value;
 				if (p.Length == 1 && value is GameObject go && typeof(Component).IsAssignableFrom(p[0].ParameterType))
 					arg = go.components.FirstOrDefault(p[0].ParameterType.IsInstanceOfType);
+				else if (p.Length == 1 && value is GameObject named && p[0].ParameterType == typeof(string))
+					arg = named.name;
 				Engine.Call(c, m, p.Length == 0 ? null : new[] { arg });
 			}
 			if (!received) Engine.Print("SendMessage " + methodName + " has no receiver!");
@@ -119,6 +121,9 @@ namespace UnityEngine
 			set { parentTransform?.children.Remove(this); parentTransform = value; value?.children.Add(this); }
 		}
 
+		// A child by name, active or not
+		public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
+
 		public void Rotate(float xAngle, float yAngle, float zAngle) => eulerAngles = eulerAngles + new Vector3(xAngle, yAngle, zAngle);
 	}
 
@@ -129,6 +134,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> toDestroy = new List<GameObject>();
 		private static readonly List<(float at, Action action)> timers = new List<(float, Action)>();
 		private static float time;
+		private static float fixedSteps;
 		private static bool building;
 		internal static string levelToLoad;
 		public const float frameTime = 0.02f;
@@ -168,11 +174,12 @@ namespace UnityEngine
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (MonoBehaviour b in behaviours)
+			//A fixed step is a frame's length of game time: none while time stands, several when it runs faster
+			for (fixedSteps += Time.timeScale; fixedSteps >= 1; fixedSteps--)
 			{
-				Call(b, "Update");
-				Call(b, "FixedUpdate");
+				foreach (MonoBehaviour b in behaviours) Call(b, "FixedUpdate");
 			}
+			foreach (MonoBehaviour b in behaviours) Call(b, "Update");
 			time += frameTime * Time.timeScale;
 			foreach (var timer in timers.Where(t => t.at <= time).ToList())
 			{

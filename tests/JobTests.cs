@@ -82,6 +82,8 @@ public class JobTests
 			"PanelCredits animator trigger ShowPanel", "PanelOptions animator trigger HidePanel");
 		Assert.DoesNotContain("ButtonRemoveAds", output);
 		Contains(Play(null, "_UIMenuCanvas/PanelOptions HidePanel"), "PanelOptions hidden");
+		//The shop opens again with its restore button already hidden
+		Contains(Play(null, "_UIMenuCanvas ShowPanel PanelShopDojo"), "PanelShopDojo animator trigger ShowPanel");
 	}
 
 	[Fact]
@@ -92,6 +94,10 @@ public class JobTests
 		Contains(Play(null, "key Escape"), "PanelDialogBox animator trigger HidePanel");
 		Contains(Play(null, "_UIMenuCanvas ExitGame", "_UIMenuCanvas ExitGameSayNo"), "PanelDialogBox shown", "PanelDialogBox animator trigger HidePanel");
 		Contains(Play(null, "_UIMenuCanvas ExitGame", "_UIMenuCanvas ExitGameSayYes"), "application quits");
+		//A frame with two fixed steps reads the key once
+		Play("MainScreen");
+		Time.timeScale = 2;
+		Assert.DoesNotContain("HidePanel", Play(null, "key Escape"));
 	}
 
 	[Fact]
@@ -200,7 +206,14 @@ public class JobTests
 		Play(null, "_UILevelCanvas OnPauseTheGame", "_UILevelCanvas OnPauseTheGame", "wait 1");
 		Assert.Equal(GameState.PLAYING, StateManager.gameState);
 		Assert.Equal(1, Time.timeScale);
-		Contains(Play(null, "_UILevelCanvas OnPauseTheGame", "_UILevelCanvas ExitGameSayYesInLevels"), "scene MainScreen loaded");
+		//Time runs again however the dialog closes after it stopped
+		Play(null, "key Escape", "wait 1", "key Escape");
+		Assert.Equal(1, Time.timeScale);
+		Play(null, "_UILevelCanvas OnPauseTheGame", "wait 1", "_UILevelCanvas OnPauseTheGame");
+		Assert.Equal(GameState.PLAYING, StateManager.gameState);
+		Assert.Equal(1, Time.timeScale);
+		Contains(Play(null, "_UILevelCanvas OnPauseTheGame", "wait 1", "_UILevelCanvas ExitGameSayYesInLevels"), "scene MainScreen loaded");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -247,14 +260,15 @@ public class JobTests
 	[Fact]
 	public void TantoKillsAnEnemy()
 	{
-		string output = Play("Level-0", "spawn Tanto", "Tanto OnTriggerStay2D WhiteNinja");
-		Contains(output, "sound Throw plays", "Tanto velocity (6.0, 0.0)", "PanelBloodForEnemy shown", "sound Blood plays", "Plus1Object animator Plus1OnlyShow = 1");
+		//A knife hits once, though it overlaps the ninja for two physics steps
+		string output = Play("Level-0", "spawn Tanto", "Tanto OnTriggerStay2D WhiteNinja", "Tanto OnTriggerStay2D WhiteNinja");
+		Contains(output, "sound Throw plays", "Tanto velocity (6.0, 0.0)", "PanelBloodForEnemy shown", "sound Blood plays", "Plus1Object animator Plus1OnlyShow = 1", "Tanto destroyed");
 		Assert.Equal(1, GameObject.Find("WhiteNinja").GetComponent<BlackNinjaScript>().GetHealth());
-		Contains(Play(null, "Tanto OnTriggerStay2D WhiteNinja"), "DisappearObject animator ShowDisappearPlus1 = 1", "WhiteNinja destroyed");
+		Assert.Equal(1, Coins);
+		Contains(Play(null, "spawn Tanto", "Tanto OnTriggerStay2D WhiteNinja"), "DisappearObject animator ShowDisappearPlus1 = 1", "WhiteNinja destroyed");
 		Assert.Null(GameObject.Find("WhiteNinja"));
 		Assert.Equal(2, Coins);
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayerKillsLevel-0"));
-		Contains(Play(null, "wait 0.5"), "Tanto destroyed");
 	}
 
 	[Fact]
@@ -276,6 +290,13 @@ public class JobTests
 		Assert.Equal("", Play(null, "Tanto OnTriggerStay2D Ground"));
 		Contains(Play(null, "Tanto OnTriggerStay2D Explode"), "Explode velocity (2.0, 2.0)", "Tanto destroyed");
 		Contains(Play(null, "spawn Tanto", "Tanto OnTriggerStay2D Pushable"), "sound Effect23 plays", "Tanto destroyed");
+		//Facing left, thrown ahead to the left at the same heights
+		GameObject.Find("Player").GetComponent<PlayerControllerScript>().facingRight = false;
+		Play(null, "spawn Tanto");
+		Vector2 velocity = GameObject.Find("Tanto").GetComponent<Rigidbody2D>().velocity;
+		Assert.Equal(-8.0, velocity.x, 1);
+		Assert.InRange(velocity.y, -3 * 1.99f, 4.5 * 1.99f);
+		Contains(Play(null, "wait 0.5"), "Tanto destroyed");
 	}
 
 	[Fact]
@@ -289,8 +310,10 @@ public class JobTests
 		float angle = shuriken.eulerAngles.z;
 		Assert.DoesNotContain("Plus1Object", Play(null, "Shuriken OnTriggerStay2D WhiteNinja"));
 		Assert.Equal(angle, shuriken.eulerAngles.z);
-		Contains(Play(null, "Shuriken SetReflectedWeapon true", "Shuriken OnTriggerStay2D WhiteNinja"), "sound Blood plays", "Plus1Object animator Plus1OnlyShow = 1");
-		Contains(Play(null, "wait 1"), "Shuriken destroyed");
+		Contains(Play(null, "Shuriken SetReflectedWeapon true", "Shuriken OnTriggerStay2D WhiteNinja", "Shuriken OnTriggerStay2D WhiteNinja"),
+			"sound Blood plays", "Plus1Object animator Plus1OnlyShow = 1", "Shuriken destroyed");
+		Assert.Equal(1, GameObject.Find("WhiteNinja").GetComponent<BlackNinjaScript>().GetHealth());
+		Contains(Play(null, "spawn Shuriken", "wait 1"), "Shuriken destroyed");
 		Contains(Play(null, "spawn Shuriken", "Shuriken OnTriggerStay2D Pushable"), "Pushable velocity (-35.0, -12.5)", "Shuriken destroyed");
 	}
 
