@@ -73,8 +73,9 @@ public static class Program
 		if (prefab != "Tanto" && prefab != "Shuriken") throw new ArgumentException("no prefab " + prefab);
 		//The player throws a tanto, an enemy a shuriken
 		GameObject thrower = prefab == "Shuriken" ? GameObject.FindGameObjectsWithTag("Enemy").FirstOrDefault() : null;
-		Vector3 at = (thrower ?? Find("Player")).transform.position;
-		float ahead = thrower == null && !Find("Player").GetComponent<PlayerControllerScript>().GetFacingRight() ? -1 : 1;
+		GameObject player = Find("Player");
+		Vector3 at = (thrower ?? player).transform.position;
+		float ahead = thrower == null && !player.GetComponent<PlayerControllerScript>().GetFacingRight() ? -1 : 1;
 		GameObject weapon = Body(prefab, "Untagged", at.x + ahead, at.y + 1);
 		if (prefab == "Tanto") weapon.AddComponent<WeaponTantoScript>();
 		else weapon.AddComponent<WeaponShurikenScript>();
